@@ -1,0 +1,30 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+[RequireComponent(typeof(Button))]
+public class BackDetector : MonoBehaviour
+{
+    static Stack<BackDetector> stack = new Stack<BackDetector>();
+    static bool pressedBack = false;
+
+    void OnEnable()
+    {
+        stack.Push(this);
+    }
+
+    void Update()
+    {
+        if (!pressedBack && Input.GetKeyDown(KeyCode.Escape))
+        {
+            pressedBack = true;
+            stack.Peek().GetComponent<Button>().onClick.Invoke();
+            stack.Pop();
+        }
+    }
+
+    void LateUpdate()
+    {
+        pressedBack = false;
+    }
+}

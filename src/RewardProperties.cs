@@ -1,0 +1,16 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Stored in a mission's rewards array inside missionsConfiguration.json.
+/// </summary>
+[System.Serializable]
+public class RewardProperties : ConfigurationObject
+{
+    [SerializeField]
+    public rewardType type;
+    [SerializeField]
+    public string value;
+    [SerializeField]
+    public float ammount;
+}
