@@ -40,3 +40,11 @@ public class Analytics : MonoBehaviour {
         }
     }
 }
+
+public enum AnalyticsEventType {
+    None,
+    LevelStart,
+    LevelEnd,
+    ContentView,
+    SaveProgress
+}

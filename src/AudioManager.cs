@@ -121,3 +121,20 @@ public class AudioManager : MonoBehaviour {
         instance.fx.PlayOneShot(ResourcesManager.Load<AudioClip>(FX_CLIPS + clip.ToString()));
     }
 }
+
+public enum FxClip {
+    BallMoving,
+    GetCoin,
+    MediumWin,
+    NormalTap,
+    SmallWin,
+    SpecialHit
+}
+
+public enum MusicClip {
+    IngameMusic,
+    MainMusic
+}
+
+public enum AmbientClip {
+}

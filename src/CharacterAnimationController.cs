@@ -176,6 +176,7 @@ public class CharacterAnimationController : MonoBehaviour {
 
 
 	public void FlipSprite(){
+		StartCoroutine(FlipSpriteInternal());
 	}
 	public IEnumerator FlipSpriteInternal(){
 		float flipTime = 1f;

@@ -33,7 +33,7 @@ public class EndlessMission : Mission {
         MissionProperties mp = JsonUtility.FromJson<MissionProperties>(JsonUtility.ToJson(GameConfiguration.instance.missionsConfiguration.missions[0])) as MissionProperties;
 		 UnityEngine.Debug.Log("old Id"+GameConfiguration.instance.missionsConfiguration.missions[0].objectId);
 		mp.GenerateUniqueId();
-		UnityEngine.Debug.Log("new Id"+GameConfiguration.instance.missionsConfiguration.missions[0].objectId);
+		UnityEngine.Debug.Log("new Id"+mp.objectId);
 		mp.rewards = null;
         mp.name = "endlessMission";
         return mp;

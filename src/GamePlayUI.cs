@@ -126,6 +126,7 @@ public class GamePlayUI : UIElement {
 	}
 
 	public void LeaderBoards() {
+		GameSocial.ShowLeaderboard();
 	}
 
 	public void Settings() {

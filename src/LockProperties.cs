@@ -13,3 +13,9 @@ public class LockProperties : ConfigurationObject
     [SerializeField]
     public float ammount;
 }
+
+public enum lockType
+{
+    none,
+    softCurrency
+}

@@ -20,6 +20,7 @@ public class MissionButton : MonoBehaviour {
 	public bool isProCupMission = false;
 
 	public void SetContinue(bool hasContinue) {
+		continueLabel.SetActive(hasContinue);
 	}
 
 	public void SetProgressMeter(int totalLevels, int currentLevel, int savedLevel) {

@@ -52,7 +52,8 @@ public class MissionProgressMap : MonoBehaviour
             {
                 if (i == totalLevels - 1 && curLvl.transform.childCount > 0)
                     curLvl.transform.GetChild(0).gameObject.SetActive(false);
-                curLvl.sprite = unfinishedLevel;
+                if (i > currentLevel)
+                    curLvl.sprite = unfinishedLevel;
             }
         }
     }

@@ -14,3 +14,9 @@ public class RewardProperties : ConfigurationObject
     [SerializeField]
     public float ammount;
 }
+
+public enum rewardType
+{
+    avatar,
+    softCurrency
+}

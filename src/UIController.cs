@@ -250,3 +250,26 @@ public class UIController : MonoBehaviour
     }
     
 }
+
+public enum UIState {
+    mainmenu,
+    gamePlay,
+    cuplistCasual,
+    cuplistPro,
+    album
+}
+
+public enum Popup {
+    none,
+    won,
+    checkpoint,
+    reward,
+    settings,
+    lost,
+    lostEndless,
+    confirm,
+    countdown,
+    store
+}
+
+public delegate void PopUpCallback(bool result);
