@@ -797,9 +797,10 @@ namespace UnityEngine
             return (T)(Object)copy.GetComponent(original.GetType());
         }
 
+        /// <summary>Active scene objects of a type, the newest first.</summary>
         internal static IEnumerable<T> Find<T>() where T : Object
         {
-            foreach (GameObject go in objects.ToList())
+            foreach (GameObject go in Enumerable.Reverse(objects.ToList()))
             {
                 if (go.m_Destroyed || !go.activeInHierarchy)
                 {
