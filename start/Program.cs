@@ -140,14 +140,15 @@ namespace Start
             }
         }
 
-        /// <summary>Active components of a type whose object path ends with the given one, in hierarchy order.</summary>
+        /// <summary>Active components of a type whose object path ends with the given one ("(Clone)" aside), in hierarchy order.</summary>
         public static IEnumerable<T> Active<T>(string path) where T : Behaviour
         {
+            path = path.Replace("(Clone)", "");
             foreach (GameObject root in Engine.Roots)
             {
                 foreach (Transform t in Walk(root.transform))
                 {
-                    string p = Path(t);
+                    string p = Path(t).Replace("(Clone)", "");
                     T c = t.GetComponent<T>();
                     if (c != null && c.isActiveAndEnabled && (p == path || p.EndsWith("/" + path)))
                     {

@@ -17,13 +17,15 @@ namespace Tests
     {
         public readonly Runner Runner = new Runner();
         public readonly string PrefsPath;
+        readonly bool ownPrefs;
         readonly StringWriter output = new StringWriter();
         readonly TextWriter console = Console.Out;
 
         public Play(string scene = "game", string prefsPath = null)
         {
             Directory.SetCurrentDirectory(RepositoryRoot());
-            PrefsPath = prefsPath ?? Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json");
+            ownPrefs = prefsPath == null;
+            PrefsPath = prefsPath ?? NewPrefsPath();
             Environment.SetEnvironmentVariable("PLAYERPREFS", PrefsPath);
             ResetScriptStatics();
             Console.SetOut(output);
@@ -97,7 +99,15 @@ namespace Tests
         {
             Console.SetOut(console);
             Engine.Reset();
-            File.Delete(PrefsPath);
+            if (ownPrefs)
+            {
+                File.Delete(PrefsPath);
+            }
+        }
+
+        public static string NewPrefsPath()
+        {
+            return Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json");
         }
     }
 }
