@@ -158,7 +158,7 @@ namespace Start
             }
         }
 
-        /// <summary>Each active Text, Image and Slider under a Canvas, then the state a sample scene drives.</summary>
+        /// <summary>Each active Text, Image, InputField and Slider under a Canvas, then the state a sample scene drives.</summary>
         public IEnumerable<string> Show()
         {
             foreach (GameObject root in Engine.Roots.Where(r => r.activeInHierarchy && r.GetComponent<Canvas>() != null))
@@ -168,6 +168,7 @@ namespace Start
                     Text text = t.GetComponent<Text>();
                     Image image = t.GetComponent<Image>();
                     Slider slider = t.GetComponent<Slider>();
+                    InputField field = t.GetComponent<InputField>();
                     if (text != null && text.enabled)
                     {
                         yield return Path(t) + ": " + text.text;
@@ -175,6 +176,10 @@ namespace Start
                     if (image != null && image.enabled)
                     {
                         yield return Path(t) + ": [" + (image.sprite == null ? "" : image.sprite.name) + "]";
+                    }
+                    if (field != null && field.enabled)
+                    {
+                        yield return Path(t) + ": '" + field.text + "'";
                     }
                     if (slider != null && slider.enabled)
                     {

@@ -1,4 +1,6 @@
 // Stand-in for the engine's web request (UnityEngine.WWW): a real HTTP GET or POST through HttpClient; WWW_BASE, when set, redirects every request to that address.
+// The start's frames run faster than the clock, so a coroutine that finds the request still pending waits for its answer:
+// the answer is there at the first frame after the yield, on any machine (the client's timeout bounds the wait).
 using System;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -9,6 +11,7 @@ namespace UnityEngine
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(15) };
 
+        readonly Task sending;
         volatile bool done;
         string body = "";
         string failure;
@@ -20,7 +23,7 @@ namespace UnityEngine
 
         public WWW(string url, byte[] postData)
         {
-            Task.Run(() => Send(url, postData));
+            sending = Task.Run(() => Send(url, postData));
         }
 
         public string text
@@ -40,7 +43,14 @@ namespace UnityEngine
 
         public override bool keepWaiting
         {
-            get { return !done; }
+            get
+            {
+                if (!done)
+                {
+                    sending.Wait();
+                }
+                return !done;
+            }
         }
 
         async Task Send(string url, byte[] postData)
@@ -60,11 +70,8 @@ namespace UnityEngine
                 }
                 using (HttpResponseMessage response = await client.SendAsync(request))
                 {
-                    if (response.IsSuccessStatusCode)
-                    {
-                        body = await response.Content.ReadAsStringAsync();
-                    }
-                    else
+                    body = await response.Content.ReadAsStringAsync();
+                    if (!response.IsSuccessStatusCode)
                     {
                         failure = (int)response.StatusCode + " " + (response.ReasonPhrase ?? response.StatusCode.ToString());
                     }
