@@ -7,49 +7,19 @@ using UnityEngine.UI;
 namespace DG.Tweening
 {
     /// <summary>
-    /// The curve a tween follows. Linear, Sine, Quad, Cubic, Quart and Quint are computed; the
-    /// others run linearly. Unset means the default, OutQuad.
+    /// The curve a tween follows. InOutQuad is computed; the others, Unset (the default) among them,
+    /// run linearly.
     /// </summary>
     public enum Ease
     {
         Unset,
         Linear,
-        InSine,
-        OutSine,
-        InOutSine,
-        InQuad,
-        OutQuad,
-        InOutQuad,
-        InCubic,
-        OutCubic,
-        InOutCubic,
-        InQuart,
-        OutQuart,
-        InOutQuart,
-        InQuint,
-        OutQuint,
-        InOutQuint,
-        InExpo,
-        OutExpo,
-        InOutExpo,
-        InCirc,
-        OutCirc,
-        InOutCirc,
-        InElastic,
-        OutElastic,
-        InOutElastic,
-        InBack,
-        OutBack,
-        InOutBack,
-        InBounce,
-        OutBounce,
-        InOutBounce
+        InOutQuad
     }
 
     public enum LoopType
     {
         Restart,
-        Yoyo,
         Incremental
     }
 
@@ -57,45 +27,40 @@ namespace DG.Tweening
     {
         /// <summary>To the end rotation the short way (never more than 180 degrees an axis).</summary>
         Fast,
-        /// <summary>To the end angles as given, even past 360 degrees.</summary>
-        FastBeyond360,
-        /// <summary>Adds the angles about the world axes.</summary>
-        WorldAxisAdd,
         /// <summary>Adds the angles about the object's own axes.</summary>
         LocalAxisAdd
     }
 
     /// <summary>
-    /// A running tween: from the value at creation to the end value over its duration, eased,
-    /// advanced by TweenRunner.Step. It ends when done, when killed, or when its target is destroyed.
+    /// A running tween of up to three numbers, handed to a setter: from the value at creation to the
+    /// end value over its duration, eased, advanced by TweenRunner.Step. It ends when done, when
+    /// killed, or when its target is destroyed.
     /// </summary>
-    public abstract class Tween
+    public sealed class Tweener
     {
         internal UnityEngine.Object target;
         internal float duration;
-        internal Ease ease = Ease.OutQuad;
+        internal Ease ease;
         internal int loops = 1;
         internal LoopType loopType = LoopType.Restart;
-        internal int completedLoops;
-        internal float elapsed;
         internal bool active = true;
+        readonly Action<Vector3> setter;
+        Vector3 start;
+        Vector3 end;
+        int completedLoops;
+        float elapsed;
 
-        /// <summary>Sets the value at eased progress p (0 = start, 1 = end of the current loop).</summary>
-        internal abstract void Apply(float p);
-
-        /// <summary>Called between two loops, after the finished loop's end value was applied.</summary>
-        internal virtual void OnLoop()
+        internal Tweener(Vector3 start, Vector3 end, Action<Vector3> setter)
         {
+            this.start = start;
+            this.end = end;
+            this.setter = setter;
         }
 
-        internal bool Backward
+        /// <summary>Sets the value at progress p (0 = start, 1 = end of the current loop).</summary>
+        internal void Apply(float p)
         {
-            get { return loopType == LoopType.Yoyo && completedLoops % 2 == 1; }
-        }
-
-        internal float Progress(float u)
-        {
-            return Easing.Evaluate(ease, Backward ? 1f - u : u);
+            setter(start + (end - start) * p);
         }
 
         /// <summary>Advances by dt; returns false once the tween has ended.</summary>
@@ -113,7 +78,7 @@ namespace DG.Tweening
             elapsed += dt;
             while (elapsed >= duration)
             {
-                Apply(Progress(1f));
+                Apply(1f);
                 completedLoops++;
                 if (loops >= 0 && completedLoops >= loops)
                 {
@@ -121,170 +86,17 @@ namespace DG.Tweening
                     return false;
                 }
                 elapsed -= duration;
-                OnLoop();
+                if (loopType == LoopType.Incremental)
+                {
+                    // The next loop starts where this one ended and moves by the same change again.
+                    Vector3 change = end - start;
+                    start = end;
+                    end = end + change;
+                }
             }
-            Apply(Progress(elapsed / duration));
+            float t = elapsed / duration;
+            Apply(ease != Ease.InOutQuad ? t : (t < 0.5f ? 2f * t * t : 1f - 2f * (1f - t) * (1f - t)));
             return true;
-        }
-
-        internal void Kill()
-        {
-            active = false;
-        }
-    }
-
-    public abstract class Tweener : Tween
-    {
-    }
-
-    /// <summary>
-    /// A tween of one value through a getter and setter.
-    /// </summary>
-    internal sealed class ValueTweener<T> : Tweener
-    {
-        readonly Action<T> setter;
-        readonly Func<T, T, float, T> lerp;
-        readonly Func<T, T, T> add;
-        readonly Func<T, T, T> subtract;
-        T start;
-        T end;
-
-        public ValueTweener(T start, T end, Action<T> setter, Func<T, T, float, T> lerp, Func<T, T, T> add, Func<T, T, T> subtract)
-        {
-            this.start = start;
-            this.end = end;
-            this.setter = setter;
-            this.lerp = lerp;
-            this.add = add;
-            this.subtract = subtract;
-        }
-
-        internal override void Apply(float p)
-        {
-            setter(lerp(start, end, p));
-        }
-
-        internal override void OnLoop()
-        {
-            if (loopType == LoopType.Incremental)
-            {
-                // The next loop starts where this one ended and moves by the same change again.
-                T change = subtract(end, start);
-                start = end;
-                end = add(end, change);
-            }
-        }
-    }
-
-    /// <summary>
-    /// Adds angles to a rotation bit by bit, about the object's own axes or the world's.
-    /// </summary>
-    internal sealed class AxisAddTweener : Tweener
-    {
-        readonly Transform transform;
-        readonly Vector3 change;
-        readonly bool local;
-        readonly bool localSpace;
-        Quaternion loopStartRotation;
-        Vector3 applied;
-
-        public AxisAddTweener(Transform transform, Vector3 change, bool local, bool localSpace)
-        {
-            this.transform = transform;
-            this.change = change;
-            this.local = local;
-            this.localSpace = localSpace;
-            loopStartRotation = Rotation;
-        }
-
-        Quaternion Rotation
-        {
-            get { return local ? transform.localRotation : transform.rotation; }
-            set
-            {
-                if (local)
-                {
-                    transform.localRotation = value;
-                }
-                else
-                {
-                    transform.rotation = value;
-                }
-            }
-        }
-
-        internal override void Apply(float p)
-        {
-            Vector3 step = change * p - applied;
-            applied = change * p;
-            Quaternion delta = Quaternion.Euler(step);
-            Rotation = localSpace ? Rotation * delta : delta * Rotation;
-        }
-
-        internal override void OnLoop()
-        {
-            if (loopType == LoopType.Restart)
-            {
-                Rotation = loopStartRotation;
-                applied = Vector3.zero;
-            }
-            else if (loopType == LoopType.Incremental)
-            {
-                loopStartRotation = Rotation;
-                applied = Vector3.zero;
-            }
-        }
-    }
-
-    internal static class Easing
-    {
-        public static float Evaluate(Ease ease, float t)
-        {
-            if (t <= 0f)
-            {
-                return 0f;
-            }
-            if (t >= 1f)
-            {
-                return 1f;
-            }
-            switch (ease)
-            {
-                case Ease.InSine: return 1f - (float)Math.Cos(t * Math.PI / 2);
-                case Ease.OutSine: return (float)Math.Sin(t * Math.PI / 2);
-                case Ease.InOutSine: return (float)(1 - Math.Cos(t * Math.PI)) / 2f;
-                case Ease.InQuad: return In(t, 2);
-                case Ease.Unset:
-                case Ease.OutQuad: return Out(t, 2);
-                case Ease.InOutQuad: return InOut(t, 2);
-                case Ease.InCubic: return In(t, 3);
-                case Ease.OutCubic: return Out(t, 3);
-                case Ease.InOutCubic: return InOut(t, 3);
-                case Ease.InQuart: return In(t, 4);
-                case Ease.OutQuart: return Out(t, 4);
-                case Ease.InOutQuart: return InOut(t, 4);
-                case Ease.InQuint: return In(t, 5);
-                case Ease.OutQuint: return Out(t, 5);
-                case Ease.InOutQuint: return InOut(t, 5);
-                default: return t;
-            }
-        }
-
-        static float In(float t, int power)
-        {
-            return (float)Math.Pow(t, power);
-        }
-
-        static float Out(float t, int power)
-        {
-            return 1f - (float)Math.Pow(1f - t, power);
-        }
-
-        static float InOut(float t, int power)
-        {
-            return t < 0.5f
-                ? (float)Math.Pow(2f * t, power) / 2f
-                : 1f - (float)Math.Pow(2f * (1f - t), power) / 2f;
         }
     }
 
@@ -293,13 +105,14 @@ namespace DG.Tweening
     /// </summary>
     internal static class TweenRunner
     {
-        static readonly List<Tween> running = new List<Tween>();
+        static readonly List<Tweener> running = new List<Tweener>();
 
         /// <summary>
-        /// Starts a tween; one of duration 0 (or less) applies its end value at once and ends.
+        /// Starts a tween of the target; one of duration 0 (or less) applies its end value at once and ends.
         /// </summary>
-        internal static T Start<T>(T tween, UnityEngine.Object target, float duration) where T : Tween
+        internal static Tweener Start(UnityEngine.Object target, Vector3 from, Vector3 to, float duration, Action<Vector3> setter)
         {
+            Tweener tween = new Tweener(from, to, setter);
             tween.target = target;
             tween.duration = duration;
             if (duration <= 0f)
@@ -330,7 +143,7 @@ namespace DG.Tweening
             {
                 if (tween.active && ReferenceEquals(tween.target, target))
                 {
-                    tween.Kill();
+                    tween.active = false;
                     killed++;
                 }
             }
@@ -353,7 +166,7 @@ namespace DG.Tweening
 
     public static class TweenSettingsExtensions
     {
-        public static T SetEase<T>(this T t, Ease ease) where T : Tween
+        public static Tweener SetEase(this Tweener t, Ease ease)
         {
             t.ease = ease;
             return t;
@@ -362,7 +175,7 @@ namespace DG.Tweening
         /// <summary>
         /// loops -1 repeats forever; Incremental adds the change again on every loop.
         /// </summary>
-        public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween
+        public static Tweener SetLoops(this Tweener t, int loops, LoopType loopType)
         {
             t.loops = loops == 0 ? 1 : loops;
             t.loopType = loopType;
@@ -372,50 +185,31 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
-        static Tweener FloatTween(UnityEngine.Object target, float from, float to, float duration, Action<float> setter)
-        {
-            return TweenRunner.Start(new ValueTweener<float>(from, to, setter, (a, b, p) => a + (b - a) * p, (a, b) => a + b, (a, b) => a - b), target, duration);
-        }
-
-        static Tweener Vector3Tween(UnityEngine.Object target, Vector3 from, Vector3 to, float duration, Action<Vector3> setter)
-        {
-            return TweenRunner.Start(new ValueTweener<Vector3>(from, to, setter, (a, b, p) => a + (b - a) * p, (a, b) => a + b, (a, b) => a - b), target, duration);
-        }
-
-        static Tweener Vector2Tween(UnityEngine.Object target, Vector2 from, Vector2 to, float duration, Action<Vector2> setter)
-        {
-            return TweenRunner.Start(new ValueTweener<Vector2>(from, to, setter, (a, b, p) => a + (b - a) * p, (a, b) => a + b, (a, b) => a - b), target, duration);
-        }
-
         /// <summary>
-        /// An Euler-angle tween: Fast turns each axis the short way, FastBeyond360 goes to the
-        /// angles as given.
+        /// Fast turns each axis to the end angle the short way. LocalAxisAdd turns by the given
+        /// angles about the object's own axes, bit by bit (the same for the rotation and the local one).
         /// </summary>
         static Tweener RotationTween(Transform target, Vector3 endValue, float duration, RotateMode mode, bool local)
         {
-            if (mode == RotateMode.LocalAxisAdd || mode == RotateMode.WorldAxisAdd)
+            if (mode == RotateMode.LocalAxisAdd)
             {
-                return TweenRunner.Start(new AxisAddTweener(target, endValue, local, mode == RotateMode.LocalAxisAdd), target, duration);
+                Vector3 applied = Vector3.zero;
+                return TweenRunner.Start(target, Vector3.zero, endValue, duration, v =>
+                {
+                    target.localRotation = target.localRotation * Quaternion.Euler(v - applied);
+                    applied = v;
+                });
             }
             Vector3 from = local ? target.localEulerAngles : target.eulerAngles;
-            Vector3 to = endValue;
-            if (mode == RotateMode.Fast)
-            {
-                to = new Vector3(
-                    from.x + ShortestTurn(from.x, endValue.x),
-                    from.y + ShortestTurn(from.y, endValue.y),
-                    from.z + ShortestTurn(from.z, endValue.z));
-            }
-            Action<Vector3> setter;
+            Vector3 to = new Vector3(
+                from.x + ShortestTurn(from.x, endValue.x),
+                from.y + ShortestTurn(from.y, endValue.y),
+                from.z + ShortestTurn(from.z, endValue.z));
             if (local)
             {
-                setter = v => target.localRotation = Quaternion.Euler(v);
+                return TweenRunner.Start(target, from, to, duration, v => target.localRotation = Quaternion.Euler(v));
             }
-            else
-            {
-                setter = v => target.rotation = Quaternion.Euler(v);
-            }
-            return Vector3Tween(target, from, to, duration, setter);
+            return TweenRunner.Start(target, from, to, duration, v => target.rotation = Quaternion.Euler(v));
         }
 
         /// <summary>
@@ -437,21 +231,23 @@ namespace DG.Tweening
 
         public static Tweener DOMoveX(this Transform target, float endValue, float duration)
         {
-            return FloatTween(target, target.position.x, endValue, duration, v =>
+            Vector3 p = target.position;
+            return TweenRunner.Start(target, p, new Vector3(endValue, p.y, p.z), duration, v =>
             {
-                Vector3 p = target.position;
-                p.x = v;
-                target.position = p;
+                Vector3 now = target.position;
+                now.x = v.x;
+                target.position = now;
             });
         }
 
         public static Tweener DOMoveY(this Transform target, float endValue, float duration)
         {
-            return FloatTween(target, target.position.y, endValue, duration, v =>
+            Vector3 p = target.position;
+            return TweenRunner.Start(target, p, new Vector3(p.x, endValue, p.z), duration, v =>
             {
-                Vector3 p = target.position;
-                p.y = v;
-                target.position = p;
+                Vector3 now = target.position;
+                now.y = v.y;
+                target.position = now;
             });
         }
 
@@ -467,7 +263,7 @@ namespace DG.Tweening
 
         public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
         {
-            return Vector3Tween(target, target.localScale, endValue, duration, v => target.localScale = v);
+            return TweenRunner.Start(target, target.localScale, endValue, duration, v => target.localScale = v);
         }
 
         public static Tweener DOScale(this Transform target, float endValue, float duration)
@@ -477,16 +273,17 @@ namespace DG.Tweening
 
         public static Tweener DOAnchorPos(this RectTransform target, Vector2 endValue, float duration)
         {
-            return Vector2Tween(target, target.anchoredPosition, endValue, duration, v => target.anchoredPosition = v);
+            return TweenRunner.Start(target, target.anchoredPosition, endValue, duration, v => target.anchoredPosition = new Vector2(v.x, v.y));
         }
 
         public static Tweener DOAnchorPosY(this RectTransform target, float endValue, float duration)
         {
-            return FloatTween(target, target.anchoredPosition.y, endValue, duration, v =>
+            Vector2 p = target.anchoredPosition;
+            return TweenRunner.Start(target, p, new Vector2(p.x, endValue), duration, v =>
             {
-                Vector2 p = target.anchoredPosition;
-                p.y = v;
-                target.anchoredPosition = p;
+                Vector2 now = target.anchoredPosition;
+                now.y = v.y;
+                target.anchoredPosition = now;
             });
         }
 
@@ -495,10 +292,10 @@ namespace DG.Tweening
         /// </summary>
         public static Tweener DOFade(this Image target, float endValue, float duration)
         {
-            return FloatTween(target, target.color.a, endValue, duration, v =>
+            return TweenRunner.Start(target, new Vector3(target.color.a, 0f, 0f), new Vector3(endValue, 0f, 0f), duration, v =>
             {
                 Color c = target.color;
-                c.a = v;
+                c.a = v.x;
                 target.color = c;
             });
         }

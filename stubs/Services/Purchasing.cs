@@ -75,15 +75,10 @@ namespace UnityEngine.Purchasing
         }
     }
 
-    // Made by the store after a paid purchase; the constructor is public only so tests can drive ProcessPurchase.
+    // Made by a store after a paid purchase; no purchase is paid here, so nothing makes one.
     public class PurchaseEventArgs
     {
         public Product purchasedProduct { get; }
-
-        public PurchaseEventArgs(Product purchasedProduct)
-        {
-            this.purchasedProduct = purchasedProduct;
-        }
     }
 
     public class StandardPurchasingModule : IPurchasingModule

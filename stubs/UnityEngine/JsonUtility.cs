@@ -1,13 +1,10 @@
 // Stand-in for the Unity engine's JSON serializer (UnityEngine.JsonUtility): a reflection walk over serialized fields, System.Text.Json for the text.
 using System;
 using System.Collections;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Text;
 using System.Text.Encodings.Web;
 using System.Text.Json;
@@ -17,41 +14,26 @@ namespace UnityEngine
     /// <summary>
     /// Writes and reads the serialized fields of an object: public instance fields and non-public
     /// ones marked [SerializeField], neither readonly nor [NonSerialized], base-class fields first,
-    /// each in declaration order. Field types written: strings, bools, numbers, enums (as numbers),
-    /// one-dimensional arrays, List&lt;T&gt; and [Serializable] classes and structs (the math structs
-    /// among them). Other fields (engine objects, dictionaries, delegates) are left out.
+    /// each in declaration order. Field types written: strings, bools, ints, floats, enums (as
+    /// numbers), one-dimensional arrays, List&lt;T&gt; and [Serializable] classes and structs (the
+    /// math structs among them). Other fields are left out.
     /// </summary>
     public static class JsonUtility
     {
-        // Nested classes deeper than this are left out, so a class that holds its own type ends.
-        const int MaxDepth = 10;
-
-        static readonly ConcurrentDictionary<Type, FieldInfo[]> fieldCache = new ConcurrentDictionary<Type, FieldInfo[]>();
-
-        static readonly HashSet<string> engineBaseTypes = new HashSet<string>
-        {
-            "UnityEngine.Object", "UnityEngine.Component", "UnityEngine.Behaviour", "UnityEngine.MonoBehaviour", "UnityEngine.ScriptableObject"
-        };
-
         public static string ToJson(object obj)
         {
             return ToJson(obj, false);
         }
 
         /// <summary>
-        /// The object's serialized fields as a JSON object; "" for null, "{}" for a value that is
-        /// not an object (a number, string or array). Pretty print indents by four spaces.
+        /// The object's serialized fields as a JSON object; "" for null. Pretty print indents by
+        /// four spaces.
         /// </summary>
         public static string ToJson(object obj, bool prettyPrint)
         {
             if (obj == null)
             {
                 return "";
-            }
-            Type type = obj.GetType();
-            if (!IsObjectType(type))
-            {
-                return "{}";
             }
             JsonWriterOptions options = new JsonWriterOptions
             {
@@ -63,7 +45,7 @@ namespace UnityEngine
             {
                 using (Utf8JsonWriter writer = new Utf8JsonWriter(stream, options))
                 {
-                    WriteObject(writer, obj, type, 0);
+                    WriteObject(writer, obj, obj.GetType());
                 }
                 return Encoding.UTF8.GetString(stream.ToArray());
             }
@@ -76,25 +58,14 @@ namespace UnityEngine
         /// </summary>
         public static T FromJson<T>(string json)
         {
-            object result = FromJson(json, typeof(T));
-            return result == null ? default(T) : (T)result;
-        }
-
-        public static object FromJson(string json, Type type)
-        {
             if (string.IsNullOrWhiteSpace(json))
             {
-                return null;
+                return default(T);
             }
-            JsonDocumentOptions options = new JsonDocumentOptions
-            {
-                AllowTrailingCommas = true,
-                CommentHandling = JsonCommentHandling.Skip
-            };
             JsonDocument document;
             try
             {
-                document = JsonDocument.Parse(json, options);
+                document = JsonDocument.Parse(json);
             }
             catch (JsonException e)
             {
@@ -102,19 +73,19 @@ namespace UnityEngine
             }
             using (document)
             {
-                if (document.RootElement.ValueKind != JsonValueKind.Object || !IsObjectType(type))
+                if (document.RootElement.ValueKind != JsonValueKind.Object)
                 {
                     throw new ArgumentException("JSON must represent an object type.");
                 }
-                object obj = CreateInstance(type);
-                ReadObject(document.RootElement, obj, type, 0);
-                return obj;
+                object obj = Activator.CreateInstance(typeof(T), true);
+                ReadObject(document.RootElement, obj, typeof(T));
+                return (T)obj;
             }
         }
 
         // ---- writing ----
 
-        static void WriteObject(Utf8JsonWriter writer, object obj, Type type, int depth)
+        static void WriteObject(Utf8JsonWriter writer, object obj, Type type)
         {
             ISerializationCallbackReceiver receiver = obj as ISerializationCallbackReceiver;
             if (receiver != null)
@@ -124,17 +95,13 @@ namespace UnityEngine
             writer.WriteStartObject();
             foreach (FieldInfo field in SerializedFields(type))
             {
-                if (!IsSupported(field.FieldType, depth + 1))
-                {
-                    continue;
-                }
                 writer.WritePropertyName(field.Name);
-                WriteValue(writer, field.GetValue(obj), field.FieldType, depth + 1);
+                WriteValue(writer, field.GetValue(obj), field.FieldType);
             }
             writer.WriteEndObject();
         }
 
-        static void WriteValue(Utf8JsonWriter writer, object value, Type type, int depth)
+        static void WriteValue(Utf8JsonWriter writer, object value, Type type)
         {
             if (type == typeof(string))
             {
@@ -146,29 +113,20 @@ namespace UnityEngine
             }
             else if (type == typeof(float))
             {
-                WriteReal(writer, (float)value, ((float)value).ToString("R", CultureInfo.InvariantCulture));
+                writer.WriteNumberValue((float)value);
             }
-            else if (type == typeof(double))
+            else if (type == typeof(int) || type.IsEnum)
             {
-                WriteReal(writer, (double)value, ((double)value).ToString("R", CultureInfo.InvariantCulture));
-            }
-            else if (type == typeof(ulong))
-            {
-                writer.WriteNumberValue((ulong)value);
-            }
-            else if (type.IsEnum || IsInteger(type))
-            {
-                writer.WriteNumberValue(Convert.ToInt64(value, CultureInfo.InvariantCulture));
+                writer.WriteNumberValue(Convert.ToInt64(value));
             }
             else if (IsListType(type))
             {
-                Type elementType = ElementType(type);
                 writer.WriteStartArray();
                 if (value != null)
                 {
                     foreach (object item in (IEnumerable)value)
                     {
-                        WriteValue(writer, item, elementType, depth);
+                        WriteValue(writer, item, ElementType(type));
                     }
                 }
                 writer.WriteEndArray();
@@ -176,36 +134,23 @@ namespace UnityEngine
             else
             {
                 // A null class is written as a fresh one, with its initial field values.
-                WriteObject(writer, value ?? CreateInstance(type), type, depth);
-            }
-        }
-
-        static void WriteReal(Utf8JsonWriter writer, double value, string text)
-        {
-            if (double.IsNaN(value) || double.IsInfinity(value))
-            {
-                writer.WriteStringValue(text);
-            }
-            else
-            {
-                writer.WriteRawValue(text);
+                WriteObject(writer, value ?? Activator.CreateInstance(type, true), type);
             }
         }
 
         // ---- reading ----
 
-        static void ReadObject(JsonElement element, object target, Type type, int depth)
+        static void ReadObject(JsonElement element, object target, Type type)
         {
             if (element.ValueKind == JsonValueKind.Object)
             {
                 foreach (FieldInfo field in SerializedFields(type))
                 {
                     JsonElement value;
-                    if (!IsSupported(field.FieldType, depth + 1) || !element.TryGetProperty(field.Name, out value))
+                    if (element.TryGetProperty(field.Name, out value))
                     {
-                        continue;
+                        field.SetValue(target, ReadValue(value, field.FieldType, field.GetValue(target)));
                     }
-                    field.SetValue(target, ReadValue(value, field.FieldType, field.GetValue(target), depth + 1));
                 }
             }
             ISerializationCallbackReceiver receiver = target as ISerializationCallbackReceiver;
@@ -217,86 +162,58 @@ namespace UnityEngine
 
         /// <summary>
         /// The value of a field of the given type read from the element; current when the element
-        /// cannot be read as that type. A JSON null reads as "", an empty array or a fresh object.
+        /// is not of that kind. A JSON null reads as "", an empty array or a fresh object.
         /// </summary>
-        static object ReadValue(JsonElement element, Type type, object current, int depth)
+        static object ReadValue(JsonElement element, Type type, object current)
         {
             JsonValueKind kind = element.ValueKind;
             if (type == typeof(string))
             {
-                if (kind == JsonValueKind.String)
-                {
-                    return element.GetString();
-                }
-                if (kind == JsonValueKind.Null)
-                {
-                    return "";
-                }
-                return kind == JsonValueKind.Number || kind == JsonValueKind.True || kind == JsonValueKind.False ? element.GetRawText() : current;
-            }
-            if (current == null && type.IsValueType)
-            {
-                current = Activator.CreateInstance(type);
+                return kind == JsonValueKind.String ? element.GetString() : (kind == JsonValueKind.Null ? "" : current);
             }
             if (type == typeof(bool))
             {
-                double number;
-                bool flag;
-                if (kind == JsonValueKind.True || kind == JsonValueKind.False)
-                {
-                    return kind == JsonValueKind.True;
-                }
-                if (TryReadNumber(element, out number))
-                {
-                    return number != 0;
-                }
-                if (kind == JsonValueKind.String && bool.TryParse(element.GetString(), out flag))
-                {
-                    return flag;
-                }
-                return current;
+                return kind == JsonValueKind.True || kind == JsonValueKind.False ? kind == JsonValueKind.True : current;
             }
-            if (type == typeof(float) || type == typeof(double))
+            if (type == typeof(float) || type == typeof(int) || type.IsEnum)
             {
-                double number;
-                if (!TryReadNumber(element, out number))
+                if (kind != JsonValueKind.Number)
                 {
                     return current;
                 }
-                return type == typeof(float) ? (object)(float)number : number;
-            }
-            if (type.IsEnum || IsInteger(type))
-            {
-                return ReadInteger(element, type, current);
+                if (type == typeof(float))
+                {
+                    return (float)element.GetDouble();
+                }
+                long whole = (long)element.GetDouble();
+                return type.IsEnum ? Enum.ToObject(type, whole) : (object)(int)whole;
             }
             if (IsListType(type))
             {
+                if (kind != JsonValueKind.Array && kind != JsonValueKind.Null)
+                {
+                    return current;
+                }
                 Type elementType = ElementType(type);
                 List<object> items = new List<object>();
                 if (kind == JsonValueKind.Array)
                 {
                     foreach (JsonElement item in element.EnumerateArray())
                     {
-                        items.Add(ReadValue(item, elementType, null, depth));
+                        items.Add(ReadValue(item, elementType, null));
                     }
                 }
-                else if (kind != JsonValueKind.Null)
+                IList list = type.IsArray ? Array.CreateInstance(elementType, items.Count) : (IList)Activator.CreateInstance(type);
+                for (int i = 0; i < items.Count; i++)
                 {
-                    return current;
-                }
-                if (type.IsArray)
-                {
-                    Array array = Array.CreateInstance(elementType, items.Count);
-                    for (int i = 0; i < items.Count; i++)
+                    if (type.IsArray)
                     {
-                        array.SetValue(items[i], i);
+                        list[i] = items[i];
                     }
-                    return array;
-                }
-                IList list = (IList)Activator.CreateInstance(type);
-                foreach (object item in items)
-                {
-                    list.Add(item);
+                    else
+                    {
+                        list.Add(items[i]);
+                    }
                 }
                 return list;
             }
@@ -304,62 +221,12 @@ namespace UnityEngine
             {
                 return current;
             }
-            object obj = CreateInstance(type);
-            ReadObject(element, obj, type, depth);
+            object obj = Activator.CreateInstance(type, true);
+            ReadObject(element, obj, type);
             return obj;
         }
 
-        static object ReadInteger(JsonElement element, Type type, object current)
-        {
-            long whole;
-            double number;
-            if (element.ValueKind == JsonValueKind.Number && element.TryGetInt64(out whole))
-            {
-                // Exact, whatever the size.
-            }
-            else if (TryReadNumber(element, out number))
-            {
-                whole = (long)Math.Truncate(number);
-            }
-            else if (type.IsEnum && element.ValueKind == JsonValueKind.String && Enum.IsDefined(type, element.GetString()))
-            {
-                return Enum.Parse(type, element.GetString());
-            }
-            else
-            {
-                return current;
-            }
-            if (type.IsEnum)
-            {
-                return Enum.ToObject(type, whole);
-            }
-            return type == typeof(ulong) ? (object)unchecked((ulong)whole) : Convert.ChangeType(whole, type, CultureInfo.InvariantCulture);
-        }
-
-        /// <summary>
-        /// A JSON number, or a string holding one (NaN and the infinities are written as strings).
-        /// </summary>
-        static bool TryReadNumber(JsonElement element, out double number)
-        {
-            if (element.ValueKind == JsonValueKind.Number)
-            {
-                return element.TryGetDouble(out number);
-            }
-            if (element.ValueKind == JsonValueKind.String)
-            {
-                return double.TryParse(element.GetString(), NumberStyles.Float, CultureInfo.InvariantCulture, out number);
-            }
-            number = 0;
-            return false;
-        }
-
         // ---- types and fields ----
-
-        static bool IsInteger(Type type)
-        {
-            return type == typeof(int) || type == typeof(long) || type == typeof(short) || type == typeof(byte)
-                || type == typeof(sbyte) || type == typeof(uint) || type == typeof(ushort) || type == typeof(ulong);
-        }
 
         static bool IsListType(Type type)
         {
@@ -372,91 +239,32 @@ namespace UnityEngine
             return type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
         }
 
-        static bool IsEngineObject(Type type)
-        {
-            for (Type t = type; t != null; t = t.BaseType)
-            {
-                if (t.FullName == "UnityEngine.Object")
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
         /// <summary>
-        /// A class or struct that can be written as a JSON object at the top level.
+        /// Whether a field of this type is written: the types named above, lists of lists left out.
         /// </summary>
-        static bool IsObjectType(Type type)
+        static bool IsSupported(Type type)
         {
-            return !type.IsPrimitive && !type.IsEnum && !type.IsArray && !type.IsInterface && !type.IsAbstract
-                && type != typeof(string) && type != typeof(decimal) && !IsListType(type);
-        }
-
-        /// <summary>
-        /// Whether a field of this type is written, at the given nesting depth.
-        /// </summary>
-        static bool IsSupported(Type type, int depth)
-        {
-            if (type == typeof(string) || type == typeof(bool) || type == typeof(float) || type == typeof(double)
-                || type.IsEnum || IsInteger(type))
+            if (type == typeof(string) || type == typeof(bool) || type == typeof(float) || type == typeof(int) || type.IsEnum)
             {
                 return true;
             }
             if (IsListType(type))
             {
-                Type elementType = ElementType(type);
-                return !IsListType(elementType) && IsSupported(elementType, depth);
+                return !IsListType(ElementType(type)) && IsSupported(ElementType(type));
             }
-            return depth <= MaxDepth
-                && IsObjectType(type)
-                && !type.ContainsGenericParameters
-                && type.IsDefined(typeof(SerializableAttribute), false)
-                && type.Assembly != typeof(object).Assembly
-                && !typeof(Delegate).IsAssignableFrom(type)
-                && !IsEngineObject(type);
+            return !type.IsAbstract && type.IsDefined(typeof(SerializableAttribute), false) && type.Assembly != typeof(object).Assembly;
         }
 
-        static FieldInfo[] SerializedFields(Type type)
-        {
-            return fieldCache.GetOrAdd(type, CollectFields);
-        }
-
-        static FieldInfo[] CollectFields(Type type)
+        static IEnumerable<FieldInfo> SerializedFields(Type type)
         {
             List<Type> chain = new List<Type>();
-            for (Type t = type; t != null && t != typeof(object) && t != typeof(ValueType) && !engineBaseTypes.Contains(t.FullName); t = t.BaseType)
+            for (Type t = type; t != typeof(object) && t != typeof(ValueType); t = t.BaseType)
             {
                 chain.Insert(0, t);
             }
-            List<FieldInfo> fields = new List<FieldInfo>();
-            foreach (Type t in chain)
-            {
-                FieldInfo[] declared = t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                foreach (FieldInfo field in declared.OrderBy(f => f.MetadataToken))
-                {
-                    bool notSerialized = field.IsDefined(typeof(NonSerializedAttribute), false);
-                    bool marked = field.IsPublic || field.IsDefined(typeof(SerializeField), false);
-                    if (marked && !notSerialized && !field.IsInitOnly)
-                    {
-                        fields.Add(field);
-                    }
-                }
-            }
-            return fields.ToArray();
-        }
-
-        /// <summary>
-        /// A value type's default, a class from its parameterless constructor (public or not), or,
-        /// when it has none, an uninitialized instance.
-        /// </summary>
-        static object CreateInstance(Type type)
-        {
-            if (type.IsValueType || type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
-            {
-                return Activator.CreateInstance(type, true);
-            }
-            return RuntimeHelpers.GetUninitializedObject(type);
+            return chain.SelectMany(t => t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                .OrderBy(f => f.MetadataToken)
+                .Where(f => (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsInitOnly && IsSupported(f.FieldType)));
         }
     }
 }

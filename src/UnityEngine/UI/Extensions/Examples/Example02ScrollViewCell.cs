@@ -10,19 +10,6 @@ namespace UnityEngine.UI.Extensions.Examples
 
         readonly int scrollTriggerHash = Animator.StringToHash("scroll");
 
-        /// <summary>
-        /// Stretches the cell over its parent and samples the animation at 0 so it starts in place.
-        /// </summary>
-        void Start()
-        {
-            var rectTransform = transform as RectTransform;
-            rectTransform.anchorMax = Vector2.one;
-            rectTransform.anchorMin = Vector2.zero;
-            rectTransform.anchoredPosition3D = Vector3.zero;
-
-            UpdatePosition(0f);
-        }
-
         public override void UpdateContent(Example02CellDto itemData)
         {
             message.text = itemData.Message;
