@@ -43,9 +43,10 @@ namespace Start
             }
         }
 
+        /// <summary>Three decimals; adding 0 turns a negative zero into 0, so a wheel at rest shows 0, not -0.</summary>
         static string Number(float value)
         {
-            return value.ToString("0.###", CultureInfo.InvariantCulture);
+            return ((float)Math.Round(value, 3) + 0f).ToString("0.###", CultureInfo.InvariantCulture);
         }
 
         /// <summary>A canvas with the fancy scroll view, its position controller and a cell prefab, and the scene script.</summary>
