@@ -187,11 +187,6 @@ namespace UnityEngine
             return components.Where(c => !c.m_Destroyed).OfType<T>().FirstOrDefault();
         }
 
-        public T[] GetComponents<T>()
-        {
-            return components.Where(c => !c.m_Destroyed).OfType<T>().ToArray();
-        }
-
         public T GetComponentInChildren<T>(bool includeInactive = false)
         {
             return GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
@@ -215,19 +210,6 @@ namespace UnityEngine
             {
                 Collect(child.gameObject, includeInactive, found);
             }
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transform; t != null; t = t.parent)
-            {
-                T c = t.gameObject.GetComponent<T>();
-                if (c != null)
-                {
-                    return c;
-                }
-            }
-            return default(T);
         }
 
         /// <summary>The first active scene object with that name.</summary>
@@ -259,10 +241,8 @@ namespace UnityEngine
         public bool CompareTag(string t) { return m_GameObject.CompareTag(t); }
         public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
         public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
-        public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return m_GameObject.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
-        public T GetComponentInParent<T>() { return m_GameObject.GetComponentInParent<T>(); }
 
         // Engine state: woken (Awake ran), waiting to wake, started.
         internal bool awoken, pendingWake, started;
@@ -399,10 +379,6 @@ namespace UnityEngine
             get { return m_Parent == null ? m_LocalScale : Vector3.Scale(m_Parent.lossyScale, m_LocalScale); }
         }
 
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
-
         public Vector3 TransformPoint(Vector3 point)
         {
             return position + rotation * Vector3.Scale(lossyScale, point);
@@ -462,26 +438,6 @@ namespace UnityEngine
             return children[index];
         }
 
-        /// <summary>A direct child by name, or a path of names separated by '/'.</summary>
-        public Transform Find(string path)
-        {
-            Transform t = this;
-            foreach (string part in path.Split('/'))
-            {
-                t = t.children.FirstOrDefault(c => c.name == part);
-                if (t == null)
-                {
-                    return null;
-                }
-            }
-            return t;
-        }
-
-        public int GetSiblingIndex()
-        {
-            return m_Parent == null ? 0 : m_Parent.children.IndexOf(this);
-        }
-
         public void SetAsFirstSibling()
         {
             if (m_Parent != null)
@@ -498,18 +454,6 @@ namespace UnityEngine
                 m_Parent.children.Remove(this);
                 m_Parent.children.Add(this);
             }
-        }
-
-        public bool IsChildOf(Transform other)
-        {
-            for (Transform t = this; t != null; t = t.m_Parent)
-            {
-                if (t == other)
-                {
-                    return true;
-                }
-            }
-            return false;
         }
 
         public void Rotate(float x, float y, float z)
@@ -536,11 +480,6 @@ namespace UnityEngine
             {
                 rotation = Quaternion.LookRotation(dir, worldUp);
             }
-        }
-
-        public void LookAt(Vector3 worldPosition)
-        {
-            LookAt(worldPosition, Vector3.up);
         }
 
         public IEnumerator GetEnumerator()
@@ -1040,7 +979,6 @@ namespace UnityEngine
             }
             Time.frameCount++;
             Time.time += Time.deltaTime;
-            Time.unscaledTime += Time.unscaledDeltaTime;
             phase = PhaseUpdate;
             foreach (Behaviour b in LiveBehaviours())
             {
@@ -1098,7 +1036,6 @@ namespace UnityEngine
         public static float deltaTime = 1f / 60f;
         public static float unscaledDeltaTime = 1f / 60f;
         public static float time;
-        public static float unscaledTime;
         public static int frameCount;
     }
 
@@ -1170,7 +1107,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
         public static void LogException(Exception e) { Console.WriteLine("Exception: " + e); }
         public static void DrawLine(Vector3 start, Vector3 end) { }

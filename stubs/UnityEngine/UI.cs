@@ -21,16 +21,6 @@ namespace UnityEngine.Events
             listeners.Add(call);
         }
 
-        public void RemoveListener(UnityAction call)
-        {
-            listeners.Remove(call);
-        }
-
-        public void RemoveAllListeners()
-        {
-            listeners.Clear();
-        }
-
         public void Invoke()
         {
             // A copy, so listeners may add or remove listeners while being called.
@@ -51,16 +41,6 @@ namespace UnityEngine.Events
             listeners.Add(call);
         }
 
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            listeners.Remove(call);
-        }
-
-        public void RemoveAllListeners()
-        {
-            listeners.Clear();
-        }
-
         public void Invoke(T0 arg0)
         {
             foreach (var call in listeners.ToArray())
@@ -79,7 +59,6 @@ namespace UnityEngine
     public class CanvasGroup : Behaviour
     {
         public bool interactable = true;
-        public float alpha = 1f;
     }
 }
 
@@ -230,12 +209,6 @@ namespace UnityEngine.UI
         {
             get { return m_NormalizedPosition; }
             set { m_NormalizedPosition = value; }
-        }
-
-        public float horizontalNormalizedPosition
-        {
-            get { return m_NormalizedPosition.x; }
-            set { m_NormalizedPosition = new Vector2(value, m_NormalizedPosition.y); }
         }
 
         public float verticalNormalizedPosition

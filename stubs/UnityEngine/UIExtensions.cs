@@ -112,7 +112,7 @@ namespace UnityEngine.UI.Extensions
     }
 
     /// <summary>
-    /// Holds the scroll position over the data items and reports each change.
+    /// Reports scroll position changes to the view; nothing scrolls here, so it only keeps the data count.
     /// </summary>
     public class ScrollPositionController : MonoBehaviour
     {
@@ -124,20 +124,10 @@ namespace UnityEngine.UI.Extensions
         public UpdatePositionEvent OnUpdatePosition = new UpdatePositionEvent();
 
         int dataCount;
-        float currentScrollPosition;
 
         public void SetDataCount(int dataCount)
         {
             this.dataCount = dataCount;
-        }
-
-        /// <summary>
-        /// Moves straight to the item (clamped to the data) and reports the new position.
-        /// </summary>
-        public void ScrollTo(int index)
-        {
-            currentScrollPosition = Mathf.Clamp(index, 0, Mathf.Max(0, dataCount - 1));
-            OnUpdatePosition.Invoke(currentScrollPosition);
         }
     }
 
@@ -196,14 +186,6 @@ namespace UnityEngine.UI.Extensions
         };
 
         Vector3[][] controlPoints = new Vector3[0][];
-
-        /// <summary>
-        /// The points from the last UpdateCurveControlPointPositions, one array a curve.
-        /// </summary>
-        public Vector3[][] CurveControlPoints
-        {
-            get { return controlPoints; }
-        }
 
         public void UpdateCurveControlPointPositions()
         {
