@@ -265,7 +265,9 @@ namespace Tests
             string prefs = Play.NewPrefsPath();
             using (var play = new Play("game", prefs))
             {
-                play.Run("click Settings", "wait 0.1", "slide Music 0.5", "click Spanish");
+                play.Run("click Settings", "wait 0.1");
+                Assert.Contains("Music plays MainMusic at volume 0.5", play.Run("slide Music 0.5"));
+                play.Run("click Spanish");
                 Assert.Contains("Settings(Clone)/Title: Ajustes", play.Run("show"));
                 Assert.Contains("PlayCasual/Label: Copa casual", play.Run("click Close", "wait 0.5", "show"));
                 PlayCasualMission(play);

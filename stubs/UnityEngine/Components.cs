@@ -221,8 +221,22 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop;
-        public float volume = 1;
         public bool isPlaying;
+        float m_Volume = 1;
+
+        /// <summary>A change is heard, so it is printed while the source plays.</summary>
+        public float volume
+        {
+            get { return m_Volume; }
+            set
+            {
+                if (isPlaying && value != m_Volume)
+                {
+                    Debug.Log("[audio] " + name + " plays " + Clip(clip) + " at volume " + value);
+                }
+                m_Volume = value;
+            }
+        }
 
         string Clip(AudioClip c)
         {
