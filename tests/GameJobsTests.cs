@@ -43,8 +43,10 @@ namespace Tests
         {
             using (var play = new Play())
             {
+                UserInventory.SetMissionSavedProgression("Player1", 1);
                 string shown = play.Run("click PlayCasual", "wait 0.1", "show");
                 Assert.Single(Lines(shown, "/NotWon: Play"));
+                Assert.Single(Lines(shown, "MissionButton(Clone)/Continue: Continue"));
                 Assert.Equal(2, Lines(shown, "/Locked: Locked").Length);
                 Assert.Contains("MissionButton(Clone)/Prize/PrizeText: 150", shown);
                 Assert.Contains("is not interactable", play.Run("click Play 1"));
@@ -67,7 +69,7 @@ namespace Tests
                 Assert.Contains("level end Mission_Park_Level0", play.Output);
                 Assert.Contains("plays SmallWin", play.Output);
 
-                play.Run("click Continue");
+                Assert.Contains("GamePlay(Clone)/ProgressMap/Point1: [LevelFinished]", play.Run("click Continue", "show"));
                 play.TapInWindow(0.5f);
                 play.Run("wait 0.5");
                 Assert.Contains("TopBar/LifeBar: 0.66", play.Run("show"));
