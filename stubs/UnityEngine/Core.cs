@@ -321,13 +321,10 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    /// <summary>Waits while keepWaiting is true, checked once a frame.</summary>
-    public abstract class CustomYieldInstruction : IEnumerator
+    /// <summary>Waits while keepWaiting is true, checked once a frame from the next one on.</summary>
+    public abstract class CustomYieldInstruction
     {
         public abstract bool keepWaiting { get; }
-        public object Current { get { return null; } }
-        public bool MoveNext() { return keepWaiting; }
-        public void Reset() { }
     }
 
     public sealed class Coroutine : YieldInstruction
@@ -909,7 +906,7 @@ namespace UnityEngine
                     continue;
                 }
                 object current = top.Current;
-                if (current is IEnumerator nested)
+                if (current is IEnumerator nested && !(current is CustomYieldInstruction))
                 {
                     co.stack.Push(nested);
                     continue;
@@ -940,6 +937,10 @@ namespace UnityEngine
             if (co.wait is Coroutine other)
             {
                 return other.done;
+            }
+            if (co.wait is CustomYieldInstruction custom)
+            {
+                return !custom.keepWaiting;
             }
             return true;
         }
