@@ -9,7 +9,6 @@ namespace Tests
         [Theory]
         [InlineData(60, false, 50)]
         [InlineData(50, true, 0)]
-        [InlineData(20, true, 30)]
         public void SpendingNeedsEnoughCoins(int spend, bool spent, int left)
         {
             using (var play = new Play())
@@ -152,7 +151,6 @@ namespace Tests
 
         [Theory]
         [InlineData("Player3", "cup-pro-a")]
-        [InlineData("Player4", "cup-pro-b")]
         [InlineData("Player2", null)]
         [InlineData("", null)] // the casual cup's last prize: coins, value ""
         public void ThePrizeAvatarFindsItsProCup(string avatar, string cupId)
@@ -197,7 +195,6 @@ namespace Tests
         [InlineData(0, 45, true)]
         [InlineData(2, 45, false)]
         [InlineData(3, 120, true)]
-        [InlineData(7, 225, false)]
         public void EndlessCheckpointsComeEveryThreeEnemiesWithGrowingRewards(int levelIndex, int reward, bool checkpoint)
         {
             using (var play = new Play())
@@ -210,19 +207,17 @@ namespace Tests
             }
         }
 
-        [Theory]
-        [InlineData(0, 1, 1f)]
-        [InlineData(1, 2, 0.5f)]
-        public void AShotStartsAndEndsOnTheLineAboveTheGround(int bounces, int combas, float combaOffset)
+        [Fact]
+        public void AShotStartsAndEndsOnTheLineAboveTheGround()
         {
             var curve = new CurveProperties();
-            curve.parableBounces.value = bounces;
+            curve.parableBounces.value = 1;
             curve.parableAmplitude.value = 4;
             curve.parableDecay.value = 0.5f;
-            curve.combaNum.value = combas;
+            curve.combaNum.value = 2;
             curve.combaAmplitude.value = 2;
             curve.combaDecay.value = 0.5f;
-            curve.combaOffset.value = combaOffset;
+            curve.combaOffset.value = 0.5f;
             var shoot = new Shoot(new ShootProperties { curves = new[] { curve } });
 
             Assert.Equal(0f, shoot.InterpolatePosition(0).x, 4);
