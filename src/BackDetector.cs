@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -13,13 +14,17 @@ public class BackDetector : MonoBehaviour
         stack.Push(this);
     }
 
+    void OnDisable()
+    {
+        stack = new Stack<BackDetector>(stack.Where(detector => detector != this).Reverse());
+    }
+
     void Update()
     {
         if (!pressedBack && Input.GetKeyDown(KeyCode.Escape))
         {
             pressedBack = true;
             stack.Peek().GetComponent<Button>().onClick.Invoke();
-            stack.Pop();
         }
     }
 

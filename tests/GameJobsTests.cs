@@ -306,6 +306,9 @@ namespace Tests
                 play.Run("click PlayCasual", "wait 0.1", "key Escape", "wait 0.1");
                 Assert.Contains("MainMenu(Clone)/Coins", play.Run("show"));
                 Assert.False(Engine.QuitRequested);
+                play.Run("click OpenAlbum", "wait 0.1", "click Album/OnSettings", "wait 0.1", "click Settings/Close", "wait 0.1", "key Escape", "wait 0.1");
+                Assert.Contains("MainMenu(Clone)/Coins", play.Run("show"));
+                Assert.False(Engine.QuitRequested);
                 play.Run("key Escape");
                 Assert.True(Engine.QuitRequested);
             }
