@@ -62,7 +62,7 @@ public class Cup {
 
     public bool IsUnlocked()
     {
-		return locks[0].IsUnlocked();
+		return locks.Length == 0 || locks[0].IsUnlocked();
     }
 
     public bool IsPro()

@@ -106,6 +106,12 @@ namespace Tests
             Assert.True(free.Unlock());
         }
 
+        [Fact]
+        public void ACupWithoutLocksIsUnlocked()
+        {
+            Assert.True(new Cup(new CupProperties { missions = new MissionProperties[0] }).IsUnlocked());
+        }
+
         static void DaysSinceFirstRun(double days)
         {
             PlayerPrefs.SetString("FirstRun", (DateTime.UtcNow - TimeSpan.FromDays(days)).ToBinary().ToString());
