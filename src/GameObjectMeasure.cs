@@ -21,13 +21,15 @@ public class GameObjectMeasure : MonoBehaviour {
 			Renderer[] rendererList = GetComponentsInChildren<Renderer>();
 			for (int i = 0; i < rendererList.Length; i++)
 			{
+				if (i == 0)
+					objectBounds = rendererList[i].bounds;
 				objectBounds.Encapsulate(rendererList[i].bounds);
 			}
 			min = objectBounds.min;
 			max = objectBounds.max;
 		}
 		Debug.DrawLine(objectBounds.min,objectBounds.max);
-		boxCollider.center = objectBounds.center/transform.localScale.z;
-		boxCollider.size = objectBounds.extents/transform.localScale.z;
+		boxCollider.center = (objectBounds.center - transform.position)/transform.localScale.z;
+		boxCollider.size = objectBounds.size/transform.localScale.z;
 	}	
 }

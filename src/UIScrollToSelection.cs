@@ -55,8 +55,8 @@ public class UIScrollToSelection : MonoBehaviour
     Vector2 initialPos;
 
     /// <summary>
-    /// init is never reset, so initialPos is taken only once and every later selection lerps from
-    /// that first position.
+    /// init is reset by SelectGameObject, so initialPos is taken on the first update of each
+    /// selection and the lerp starts from where the content is then.
     /// </summary>
     [SerializeField]
     bool init = false;
@@ -188,6 +188,7 @@ public class UIScrollToSelection : MonoBehaviour
         enabled = true;
         selected = go;
         acum = 0;
+        init = false;
         scrollSpeed = speed;
         this.offset = offset;
     }

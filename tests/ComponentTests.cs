@@ -119,13 +119,46 @@ namespace Tests
                 measure.calculateRealBounds = true;
                 measure.boxCollider = measure.gameObject.AddComponent<BoxCollider>();
                 measure.transform.localScale = Vector3.one * 2;
+                measure.transform.position = new Vector3(10, 0, 0);
                 Add<MeshRenderer>("Left", measure.transform).transform.localPosition = new Vector3(-1, 0, 0);
                 Transform right = Add<MeshRenderer>("Right", measure.transform).transform;
                 right.localPosition = new Vector3(4, 0, 0);
                 right.localScale = Vector3.one * 2;
                 play.Runner.Frames(1);
                 Near(new Vector3(1.75f, 0, 0), measure.boxCollider.center);
-                Near(new Vector3(3.25f, 1, 1), measure.boxCollider.size);
+                Near(new Vector3(6.5f, 2, 2), measure.boxCollider.size);
+            }
+        }
+
+        [Fact]
+        public void ScrollToSelectionStartsEachSelectionFromWhereTheContentIs()
+        {
+            using (var play = Scene())
+            {
+                var view = new GameObject("View", typeof(RectTransform));
+                ((RectTransform)view.transform).sizeDelta = new Vector2(100, 400);
+                var content = new GameObject("Content", typeof(RectTransform));
+                content.transform.SetParent(view.transform, false);
+                ((RectTransform)content.transform).sizeDelta = new Vector2(100, 1000);
+                ScrollRect scroll = view.AddComponent<ScrollRect>();
+                scroll.content = (RectTransform)content.transform;
+                UIScrollToSelection toSelection = view.AddComponent<UIScrollToSelection>();
+                Set(toSelection, "m_RectTransform", view.transform);
+                var far = new GameObject("Far", typeof(RectTransform));
+                far.transform.SetParent(content.transform, false);
+                far.transform.localPosition = new Vector3(0, -500, 0);
+                var near = new GameObject("Near", typeof(RectTransform));
+                near.transform.SetParent(content.transform, false);
+                near.transform.localPosition = new Vector3(0, -100, 0);
+
+                toSelection.SelectGameObject(far, 0);
+                play.Until(() => !toSelection.enabled);
+                Assert.Equal(0.75f, scroll.normalizedPosition.y, 3);
+                toSelection.SelectGameObject(near, 0);
+                play.Runner.Frames(1);
+                Assert.InRange(scroll.normalizedPosition.y, 0.75f, 0.76f);
+                play.Until(() => !toSelection.enabled);
+                Assert.Equal(0.9167f, scroll.normalizedPosition.y, 3);
             }
         }
 
