@@ -40,8 +40,10 @@ public class GlobalTransitionAnimation : MonoBehaviour
 			animating = true;
 			yield return new WaitForEndOfFrame();
 
+			Destroy(animationImage.sprite);
+			Destroy(texture);
 			texture = new Texture2D(width, height, TextureFormat.RGB24, true);
-			texture.ReadPixels(new Rect(0, 0, width-1, height), 0, 0);
+			texture.ReadPixels(new Rect(0, 0, width, height), 0, 0);
 			texture.Apply();
 
 			Sprite spr = Sprite.Create(texture, new Rect(0, 0, width, height), new Vector2(0.5f, 0.5f));

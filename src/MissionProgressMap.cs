@@ -50,8 +50,8 @@ public class MissionProgressMap : MonoBehaviour
             }
             else
             {
-                if (i == totalLevels - 1 && curLvl.transform.childCount > 0)
-                    curLvl.transform.GetChild(0).gameObject.SetActive(false);
+                if (i == totalLevels - 1 && curLvl.transform.childCount > (i == savedLevel ? 1 : 0))
+                    curLvl.transform.GetChild(i == savedLevel ? 1 : 0).gameObject.SetActive(false);
                 if (i > currentLevel)
                     curLvl.sprite = unfinishedLevel;
             }
