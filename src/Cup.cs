@@ -10,11 +10,11 @@ public class Cup {
 	public Cup(CupProperties properties)
 	{
 		this.properties = properties;
-		missions = properties.missions.Select((MissionProperties x) => new Mission(x)).ToArray<Mission>();
+		missions = properties.missions.Select(x => new Mission(x)).ToArray();
 		if(properties.locks ==null){
 			properties.locks = new LockProperties[0];
 		}
-		locks = properties.locks.Select((LockProperties x) => new Lock(x)).ToArray<Lock>();
+		locks = properties.locks.Select(x => new Lock(x)).ToArray();
 			
 	}
 

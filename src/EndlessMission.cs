@@ -11,7 +11,7 @@ public class EndlessMission : Mission {
 		MissionProperties[] missions = GameConfiguration.instance.missionsConfiguration.missions;
 		MissionProperties mission = missions[UnityEngine.Random.Range(0,missions.Length)];
 		LevelProperties level = mission.levels[0];
-		level =  JsonUtility.FromJson<LevelProperties>( JsonUtility.ToJson(level)) as LevelProperties;
+		level =  JsonUtility.FromJson<LevelProperties>( JsonUtility.ToJson(level));
 		level.GenerateUniqueId();
 		MissionProperties mp = GameConfiguration.instance.GetObjectByName("endlessMission") as MissionProperties;
  
@@ -30,7 +30,7 @@ public class EndlessMission : Mission {
 
     public static MissionProperties GetEndlessMissionProperties()
     {
-        MissionProperties mp = JsonUtility.FromJson<MissionProperties>(JsonUtility.ToJson(GameConfiguration.instance.missionsConfiguration.missions[0])) as MissionProperties;
+        MissionProperties mp = JsonUtility.FromJson<MissionProperties>(JsonUtility.ToJson(GameConfiguration.instance.missionsConfiguration.missions[0]));
 		 UnityEngine.Debug.Log("old Id"+GameConfiguration.instance.missionsConfiguration.missions[0].objectId);
 		mp.GenerateUniqueId();
 		UnityEngine.Debug.Log("new Id"+mp.objectId);

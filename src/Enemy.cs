@@ -20,6 +20,6 @@ public class Enemy   {
  
 		health = properties.health;
 		skinAsset = properties.skinAsset;
-		enemyMoves = properties.enemyMoves.Select(x => new Attack(x)).ToArray<Attack>();
+		enemyMoves = properties.enemyMoves.Select(x => new Attack(x)).ToArray();
 	}
 }

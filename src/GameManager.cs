@@ -325,12 +325,10 @@ public class GameManager : MonoBehaviour {
 					if (Input.GetMouseButton (0)) {
 						if (!tapTutorial || showIndicatorTime < tapTime) {
 							if (showIndicatorTime < tapTime) {
-								FeedbackIndicator showIndicator = null;
-								showIndicator = Instantiate (ResourcesManager.Load<GameObject> (FEEDBACK_INDICATOR_PREFABS + "FeedbackIndicator")).GetComponent<FeedbackIndicator> ();
+								FeedbackIndicator showIndicator = Instantiate (ResourcesManager.Load<GameObject> (FEEDBACK_INDICATOR_PREFABS + "FeedbackIndicator")).GetComponent<FeedbackIndicator> ();
 								showIndicator.transform.position = new Vector3 (player.transform.position.x, player.transform.position.y, player.transform.position.z);
 
-								FeedbackIndicator showDamageIndicator = null;
-								showDamageIndicator = Instantiate (ResourcesManager.Load<GameObject> (FEEDBACK_INDICATOR_PREFABS + "DamageIndicator")).GetComponent<FeedbackIndicator> ();
+								FeedbackIndicator showDamageIndicator = Instantiate (ResourcesManager.Load<GameObject> (FEEDBACK_INDICATOR_PREFABS + "DamageIndicator")).GetComponent<FeedbackIndicator> ();
 								showDamageIndicator.transform.position = enemy.transform.position;
 
 								if (showIndicatorTime < GameConfiguration.instance.gameplayConfiguration.perfectTimeTreshold) {

@@ -142,7 +142,7 @@ public class UIController : MonoBehaviour
     /// </summary>
     public void SetState(UIState newState) {
         prevState = state;
-        Analytics.Track(global::AnalyticsEventType.ContentView, "State_"+newState, "Switched Ui State From " + prevState + " to " + newState);
+        Analytics.Track(AnalyticsEventType.ContentView, "State_"+newState, "Switched Ui State From " + prevState + " to " + newState);
         state = newState;
         switch (state) {
             case UIState.mainmenu:
@@ -167,8 +167,7 @@ public class UIController : MonoBehaviour
                         ConfirmPopup popCup = ShowPopup(Popup.confirm).GetComponent<ConfirmPopup>();
                         popCup.Setup(OpenProCupList);
                         popCup.content.ID = "PLAY_PRO_COST";
-                        float ammount = cup.locks[0].GetUnlockAmmount();
-                        popCup.content.SetValues((float)ammount);
+                        popCup.content.SetValues(cup.locks[0].GetUnlockAmmount());
                         // The state reverts because no panel changed. OpenProCupList shows the
                         // panel after a successful unlock without calling SetState.
                         this.state = prevState;

@@ -212,10 +212,9 @@ public class UserInventory
     {
         UserInventory inv = UserInventory.currentInventory;
         if (inv.idProgression == null) { return 0; }
-        var _array = inv.idProgression;
-        for (int i = 0; i < _array.Length; i++)
+        for (int i = 0; i < inv.idProgression.Length; i++)
         {
-            if (_array[i].id == id) { return _array[i].progress; }
+            if (inv.idProgression[i].id == id) { return inv.idProgression[i].progress; }
         }
         return 0;
     }
@@ -224,10 +223,9 @@ public class UserInventory
     {
         UserInventory inv = UserInventory.currentInventory;
         if (inv.missionSavedProgression == null) { return 0; }
-        var _array = inv.missionSavedProgression;
-        for (int i = 0; i < _array.Length; i++)
+        for (int i = 0; i < inv.missionSavedProgression.Length; i++)
         {
-            if (_array[i].id == id) { return _array[i].progress; }
+            if (inv.missionSavedProgression[i].id == id) { return inv.missionSavedProgression[i].progress; }
         }
         return 0;
     }
@@ -239,12 +237,11 @@ public class UserInventory
     {
         Debug.Log("progress of " + id + " = " + progress);
         UserInventory inv = UserInventory.currentInventory;
-        var _array = inv.missionSavedProgression;
-        for (int i = 0; i < _array.Length; i++)
+        for (int i = 0; i < inv.missionSavedProgression.Length; i++)
         {
-            if (_array[i].id == id)
+            if (inv.missionSavedProgression[i].id == id)
             {
-                _array[i].progress = progress;
+                inv.missionSavedProgression[i].progress = progress;
                 // The element was changed in place. Reassigning is what persists it.
                 UserInventory.currentInventory = inv;
                 return;
