@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The components and members that no game job reaches (C3), each built in a loaded sample scene.</summary>
+    /// <summary>The components and members that no game job reaches, each built in a loaded sample scene.</summary>
     public class ComponentTests
     {
         static T Add<T>(string name, Transform parent = null) where T : Component

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>G12: the promo box of Settings, against the web stand-in reached through WWW_BASE.</summary>
+    /// <summary>The promo box of Settings, against the web stand-in reached through WWW_BASE.</summary>
     public class PromoTests
     {
         [Fact]

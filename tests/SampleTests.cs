@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The sample scenes (E1-E4), played through the start, and MaterialFactory (E5).</summary>
+    /// <summary>The sample scenes, played through the start, and MaterialFactory.</summary>
     public class SampleTests
     {
         [Theory]
